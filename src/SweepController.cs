@@ -23,8 +23,6 @@ public class SweepController : MonoBehaviour {
     void Start() {
         gameOver = false;
 
-        currentTimeSweep = timeSweep;
-
         leftSweep.SetActive(isLeft);
         rightSweep.SetActive(!isLeft);
         leftWrongSweep.SetActive(false);
@@ -36,6 +34,7 @@ public class SweepController : MonoBehaviour {
         level = PlayerPrefs.GetInt("playerLevel");
 
         timeSweep = calculateSweepTimeByLevel();
+        currentTimeSweep = timeSweep;
 
         triesText.text = "Tries left: " + tries;
     }
@@ -77,7 +76,7 @@ public class SweepController : MonoBehaviour {
             rightWrongSweep.SetActive(false);
             currentTimeSweep = timeSweep;
             hasClicked = false;
-            if (tries <= 0) {
+            if (tries <= 0 && !gameOver) {
                 // Acaba el nivel
                 gameOver = true;
                 paycheckText.text = "Paycheck: $" + correctSweeps;
