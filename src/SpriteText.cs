@@ -7,9 +7,8 @@ public class SpriteText : MonoBehaviour {
         var renderer = GetComponent<Renderer>();
         renderer.sortingLayerID = prenderer.sortingLayerID;
         renderer.sortingOrder = prenderer.sortingOrder;
-        var parentPos = parent.transform;
-        var textPos = GetComponent<TextMesh>();
-        var pos = parentPos.position;
-        textPos.text = $"{pos.x}, {pos.y}";
+        var textMesh = GetComponent<TextMesh>();
+        var pos = parent.position;
+        textMesh.text = $"{pos.x}, {pos.y}";
     }
 }
